@@ -14,7 +14,7 @@ namespace AlneVio.Repository.Tests
     {
         public const string Oracle = "AlneVio.Repository.Managers.OracleDatabase";
 
-        private readonly string _arquivo = Path.Combine(Path.GetTempPath(), $"alnevio-{Guid.NewGuid():N}.db");
+        private readonly string _arquivo = Path.Combine(AppContext.BaseDirectory, $"alnevio-{Guid.NewGuid():N}.db");
 
         public Banco(string name = Oracle)
         {

@@ -89,9 +89,9 @@ namespace AlneVio.Repository.Tests
         public async Task GetImagens_LinkOuBase64SoDasOpcoes1e2()
         {
             var banco = new Banco();
-            var arquivo = Path.GetTempFileName();
+            var arquivo = Path.Combine(AppContext.BaseDirectory, "imagem.jpg");
             File.WriteAllBytes(arquivo, new byte[] { 1, 2, 3 });
-            var ausente = Path.Combine(Path.GetTempPath(), $"{Guid.NewGuid():N}.jpg");
+            var ausente = Path.Combine(AppContext.BaseDirectory, "ausente.jpg");
             var log = Path.Combine(AppContext.BaseDirectory, "Log.txt");
             File.Delete(log);
             const string inserir = "INSERT INTO ADD_EC_PRODUTO_IMAGEM VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9)";
