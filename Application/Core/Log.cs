@@ -5,10 +5,15 @@ namespace AlneVio.Application.Core
 {
     public static class Log
     {
-        //Acrescenta a mensagem, com data e hora, ao arquivo Log.txt da pasta do programa
         public static void AddLog(string mensagem)
         {
-            File.AppendAllText(Path.Combine(AppContext.BaseDirectory, "Log.txt"), $"{DateTime.Now:dd/MM/yyyy HH:mm:ss} {mensagem}{Environment.NewLine}");
+            Acrescentar("Log.txt", mensagem);
+        }
+
+        //Acrescenta o texto, com data e hora, como uma linha do arquivo na pasta do programa
+        internal static void Acrescentar(string arquivo, string texto)
+        {
+            File.AppendAllText(Path.Combine(AppContext.BaseDirectory, arquivo), $"{DateTime.Now:dd/MM/yyyy HH:mm:ss} {texto}{Environment.NewLine}");
         }
     }
 }
