@@ -59,6 +59,10 @@ namespace AlneVio.Repository
                                         if (Convert.ToInt32(reader["OPCAO"]) == 2)
                                         {
                                             url = PathToBase64(Convert.ToString(reader[$"IMAGEM{c}"]));
+
+                                            //Caso o arquivo não possa ser lido ele ignora essa imagem.
+                                            if (url == null)
+                                                continue;
                                         }
                                         //Pega o link da imagem caso esta seja do servidor e não no caminho físico.
                                         else if (Convert.ToInt32(reader["OPCAO"]) == 1)
@@ -79,7 +83,7 @@ namespace AlneVio.Repository
                                             Codigo = Convert.ToString(reader["ID"]),
                                             Variacao = Convert.ToString(reader["GRADECOR"]),
                                             CodigoTamanho = Convert.ToString(reader["GRADETAMANHO"]),
-                                            Posicao = 1,
+                                            Posicao = lista.Count + 1,
                                             Opcao = opcao,
                                             Url = url
                                         };

@@ -91,11 +91,12 @@ namespace AlneVio.Repository
                 string cmdSql = "UPDATE ADD_EC_FATURAMENTO SET ENVIADO = 1 WHERE CODIGO_PEDIDO = " + "'" + id.ToString() + "'";
 
                 //Abre uma nova connection CreateOpenConnection()
-                IDbConnection connection = database.CreateOpenConnection();
+                using IDbConnection connection = database.CreateOpenConnection();
 
                 //Cria o comando SQL a ser executado utilizando o método CreateCommand(), que tem como parâmetros, a connection previamente aberta e o comando SQL
                 //e executa o comando SQL.
-                var exec = database.CreateCommand(cmdSql, connection).ExecuteNonQuery();
+                using IDbCommand command = database.CreateCommand(cmdSql, connection);
+                var exec = command.ExecuteNonQuery();
 
                 //Fecha a connection.
                 connection.Close();
@@ -121,11 +122,12 @@ namespace AlneVio.Repository
                 string cmdSql = "UPDATE ADD_EC_FATURAMENTO SET STATUS_PEDIDO ='Entregue' WHERE ENVIADO = 1 AND CODIGO_PEDIDO = " + "'" + orderId.ToString() + "'";
 
                 //Abre uma nova connection CreateOpenConnection()
-                IDbConnection connection = database.CreateOpenConnection();
+                using IDbConnection connection = database.CreateOpenConnection();
 
                 //Cria o comando SQL a ser executado utilizando o método CreateCommand(), que tem como parâmetros, a connection previamente aberta e o comando SQL
                 //e executa o comando SQL.
-                var exec = database.CreateCommand(cmdSql, connection).ExecuteNonQuery();
+                using IDbCommand command = database.CreateCommand(cmdSql, connection);
+                var exec = command.ExecuteNonQuery();
 
                 //Fecha a connection.
                 connection.Close();

@@ -108,7 +108,7 @@ namespace AlneVio.Repository
                                 cmd.Parameters.Add("pedidoTroca", Convert.ToString(pedido.PedidoTroca));
                                 cmd.Parameters.Add("numeroPedidoTroca", Convert.ToString(pedido.NumeroPedidoTroca));
 
-                                cmd.ExecuteReader();
+                                cmd.ExecuteReader().Dispose();
                             }
                         }
                     }
@@ -176,7 +176,7 @@ namespace AlneVio.Repository
                             cmd.Parameters.Add("idMarketplaceItem", item.IdMarketplaceItem);
                             cmd.Parameters.Add("codigoPedido", item.CodigoPedido);
 
-                            cmd.ExecuteReader();
+                            cmd.ExecuteReader().Dispose();
                         }
                     }
 
@@ -210,7 +210,7 @@ namespace AlneVio.Repository
                             cmd.Parameters.Add("dataNasc", cliente.DataNasc);
                             cmd.Parameters.Add("codigoPedido", cliente.CodigoPedido);
 
-                            cmd.ExecuteReader();
+                            cmd.ExecuteReader().Dispose();
                         }
                     }
 
@@ -252,7 +252,7 @@ namespace AlneVio.Repository
                             cmd.Parameters.Add("telefoneComercial", dadosEntrega.TelefoneComercial);
                             cmd.Parameters.Add("codigoPedido", dadosEntrega.CodigoPedido);
 
-                            cmd.ExecuteReader();
+                            cmd.ExecuteReader().Dispose();
                         }
                     }
 
@@ -299,7 +299,7 @@ namespace AlneVio.Repository
                             cmd.Parameters.Add("nomeConta", Convert.ToString(t.NomeConta));
                             cmd.Parameters.Add("codigoPedido", t.CodigoPedido.ToString());
 
-                            cmd.ExecuteReader();
+                            cmd.ExecuteReader().Dispose();
                         }
                     }
 
@@ -332,7 +332,7 @@ namespace AlneVio.Repository
                             cmd.Parameters.Add("dataEntrega", Convert.ToString(t.DataEntrega));
                             cmd.Parameters.Add("codigoPedido", t.CodigoPedido.ToString());
 
-                            cmd.ExecuteReader();
+                            cmd.ExecuteReader().Dispose();
                         }
                     }
 
@@ -362,11 +362,12 @@ namespace AlneVio.Repository
                                             where codigo_pedido  = " + "'" + codPedido.ToString() + "')" + "then 'S' else 'N' end as rec_exists from dual";
 
                 //Abre uma nova connection CreateOpenConnection()
-                IDbConnection connection = database.CreateOpenConnection();
+                using IDbConnection connection = database.CreateOpenConnection();
 
                 //Cria o comando SQL a ser executado utilizando o método CreateCommand(), que tem como parâmetros, a connection previamente aberta
                 //e o comando SQL, e executa o comando SQL.
-                IDataReader executeReader = database.CreateCommand(cmdSql, connection).ExecuteReader();
+                using IDbCommand command = database.CreateCommand(cmdSql, connection);
+                using IDataReader executeReader = command.ExecuteReader();
 
                 while (executeReader.Read())
                 {
@@ -408,7 +409,7 @@ namespace AlneVio.Repository
                         cmd.Parameters.Add("statusTransacao", statusTransacao);
                         cmd.Parameters.Add("codigoPedido", codigoPedido.ToString());
 
-                        cmd.ExecuteReader();
+                        cmd.ExecuteReader().Dispose();
                     }
                 }
 

@@ -225,7 +225,8 @@ namespace AlneVio.Repository
                 // The integer IDs are written into the statement text; sysdate is Oracle's current
                 // date and time function.
                 using (IDbConnection connection = database.CreateOpenConnection())
-                    database.CreateCommand(querySql, connection).ExecuteReader();
+                using (IDbCommand command = database.CreateCommand(querySql, connection))
+                    command.ExecuteReader().Dispose();
 
                 await Task.CompletedTask;
             }

@@ -95,7 +95,7 @@ namespace AlneVio.Repository.Tests
             var log = Path.Combine(AppContext.BaseDirectory, "Log.txt");
             File.Delete(log);
             const string inserir = "INSERT INTO ADD_EC_PRODUTO_IMAGEM VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9)";
-            banco.Executar(inserir, "1", "01", "P", 1, "http://imagens/1a.jpg", "", " ", null, null, 1);
+            banco.Executar(inserir, "1", "01", "P", 1, "http://imagens/1a.jpg", "", " ", "http://imagens/1d.jpg", null, 1);
             banco.Executar(inserir, "2", "02", "M", 2, arquivo, ausente, null, null, null, 1);
             banco.Executar(inserir, "3", "03", "G", 3, "http://imagens/3a.jpg", null, null, null, null, 1);
             banco.Executar(inserir, "4", "04", "G", 1, null, null, null, null, null, 1);
@@ -105,9 +105,12 @@ namespace AlneVio.Repository.Tests
             var imagens = await repositorio.GetImagens();
 
             Assert.Equal(2, imagens.Count);
-            var link = Assert.Single(imagens[0]);
-            Assert.Equal(("1", "01", "P", 1, "http://imagens/1a.jpg"), (link.Codigo, link.Variacao, link.CodigoTamanho, link.Opcao, link.Url));
-            Assert.Equal(("2", 2, "AQID"), (imagens[1][0].Codigo, imagens[1][0].Opcao, imagens[1][0].Url));
+            Assert.Equal(2, imagens[0].Count);
+            var link = imagens[0][0];
+            Assert.Equal(("1", "01", "P", 1, 1, "http://imagens/1a.jpg"), (link.Codigo, link.Variacao, link.CodigoTamanho, link.Posicao, link.Opcao, link.Url));
+            Assert.Equal((2, "http://imagens/1d.jpg"), (imagens[0][1].Posicao, imagens[0][1].Url));
+            var base64 = Assert.Single(imagens[1]);
+            Assert.Equal(("2", 2, "AQID"), (base64.Codigo, base64.Opcao, base64.Url));
             Assert.Contains(ausente, File.ReadAllText(log));
         }
 
