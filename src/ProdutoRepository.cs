@@ -166,15 +166,15 @@ namespace AlneVio.Repository
                                 // ManterDesconto and DescontoAVista pass through Convert.ToInt16,
                                 // which rounds to the nearest whole number with ties going to the
                                 // even one. A discount of 4.5 therefore becomes 4 and 5.5 becomes
-                                // 6 before the cast back to decimal, and a value outside the Int16
+                                // 6 before the conversion back to decimal, and a value outside the Int16
                                 // range throws OverflowException.
                                 var produtoPreco = new ProdutoPreco()
                                 {
                                     Id = Convert.ToString(dr["id"]),
                                     PrecoDe = Convert.ToDecimal(dr["precode"]),
                                     PrecoPor = Convert.ToDecimal(dr["precopor"]),
-                                    ManterDesconto = (int)Convert.ToInt16(dr["manter_desconto"]),
-                                    DescontoAVista = (decimal)Convert.ToInt16(dr["desconto_avista"]), 
+                                    ManterDesconto = Convert.ToInt16(dr["manter_desconto"]),
+                                    DescontoAVista = Convert.ToInt16(dr["desconto_avista"]), 
                                 };
 
                                 produtoPrecoList.Add(produtoPreco);

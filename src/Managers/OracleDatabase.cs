@@ -31,14 +31,14 @@ namespace AlneVio.Repository.Managers
         {
             // Opened before returning, so the caller receives a live connection and owns closing
             // or disposing it.
-            var connection = (OracleConnection)CreateConnection();
+            var connection = CreateConnection();
             connection.Open();
             return connection;
         }
 
         public override IDbCommand CreateCommand(string commandText, IDbConnection connection)
         {
-            var cmd = (OracleCommand)CreateCommand();
+            var cmd = CreateCommand();
             cmd.CommandText = commandText;
             // The cast requires a connection from this class; passing one from SqlDatabase throws
             // InvalidCastException.
@@ -53,7 +53,7 @@ namespace AlneVio.Repository.Managers
         /// </summary>
         public override IDbCommand CreateStoredProcCommand(string procName, IDbConnection connection)
         {
-            var cmd = (OracleCommand)CreateCommand();
+            var cmd = CreateCommand();
             cmd.CommandText = procName;
             cmd.Connection = (OracleConnection)connection;
             cmd.CommandType = CommandType.StoredProcedure;

@@ -33,14 +33,14 @@ namespace AlneVio.Repository.Managers
         {
             // Opened before returning, so the caller receives a live connection and owns closing
             // or disposing it.
-            var connection = (SqlConnection)CreateConnection();
+            var connection = CreateConnection();
             connection.Open();
             return connection;
         }
 
         public override IDbCommand CreateCommand(string commandText, IDbConnection connection)
         {
-            var cmd = (SqlCommand)CreateCommand();
+            var cmd = CreateCommand();
             cmd.CommandText = commandText;
             // The cast requires a connection from this class; one from OracleDatabase throws
             // InvalidCastException.
@@ -52,7 +52,7 @@ namespace AlneVio.Repository.Managers
         public override IDbCommand CreateStoredProcCommand(string procName, IDbConnection connection)
         {
             // Reuses this class's CreateCommand and marks the text as a stored procedure name.
-            var cmd = (SqlCommand)CreateCommand();
+            var cmd = CreateCommand();
             cmd.CommandText = procName;
             cmd.Connection = (SqlConnection)connection;
             cmd.CommandType = CommandType.StoredProcedure;
