@@ -56,16 +56,16 @@ namespace AlneVio.Repository
                                     {
 
                                         //Transforma a imagem em Base64 caso esta seja no caminho físico e não no servidor.
-                                        if (Convert.ToInt32(reader["OPCAO"]) == 2)
+                                        if (opcao == 2)
                                         {
-                                            url = PathToBase64(Convert.ToString(reader[$"IMAGEM{c}"]));
+                                            url = PathToBase64(url);
 
                                             //Caso o arquivo não possa ser lido ele ignora essa imagem.
                                             if (url == null)
                                                 continue;
                                         }
                                         //Pega o link da imagem caso esta seja do servidor e não no caminho físico.
-                                        else if (Convert.ToInt32(reader["OPCAO"]) == 1)
+                                        else if (opcao == 1)
                                         {
                                             url = Convert.ToString(reader[$"IMAGEM{c}"]);
 
@@ -117,13 +117,12 @@ namespace AlneVio.Repository
         {
             try
             {
-                string url = Convert.ToBase64String(File.ReadAllBytes(path));
-                return url;
+                return Convert.ToBase64String(File.ReadAllBytes(path));
             }
             catch (Exception ex)
             {
                 Log.AddLog($"Erro ao tentar enviar imagem: {ex}");
-                return (null);
+                return null;
             }
         }
 
