@@ -25,7 +25,7 @@ namespace AlneVio.Repository
                 using (IDbConnection connection = database.CreateOpenConnection())
                 {
                     //Comando SQL que será executado no banco de dados
-                    string cmdSql = String.Format("SELECT * FROM ADD_EC_ESTOQUE WHERE 1 = 1");
+                    string cmdSql = "SELECT * FROM ADD_EC_ESTOQUE WHERE 1 = 1";
 
                     //Cria o comando SQL a ser executado utilizando o método CreateCommand(), que tem como parâmetros, a connection previamente aberta
                     //e o comando SQL, e também protege em using() fazendo com que ela seja destruída no final do using

@@ -22,7 +22,7 @@ namespace AlneVio.Repository
                 using (IDbConnection connection = database.CreateOpenConnection())
                 {
                     //Comando SQL que será executado no banco de dados
-                    string cmdSql = String.Format("SELECT ID, GRADECOR, GRADETAMANHO, OPCAO, IMAGEMA, IMAGEMB, IMAGEMC, IMAGEMD, IMAGEME FROM ADD_EC_PRODUTO_IMAGEM WHERE ATUALIZAIMAGEM = 1");
+                    string cmdSql = "SELECT ID, GRADECOR, GRADETAMANHO, OPCAO, IMAGEMA, IMAGEMB, IMAGEMC, IMAGEMD, IMAGEME FROM ADD_EC_PRODUTO_IMAGEM WHERE ATUALIZAIMAGEM = 1";
 
                     //Cria o comando SQL a ser executado utilizando o método CreateCommand(), que tem como parâmetros, a connection previamente aberta
                     //e o comando SQL, e também protege em using() fazendo com que ela seja destruída no final do using

@@ -46,7 +46,7 @@ namespace AlneVio.Repository
                 using (IDbConnection connection = database.CreateOpenConnection())
                 {
                     // The 1 = 1 condition filters nothing, so all rows are read.
-                    var query = String.Format($"SELECT * FROM ADD_EC_PRODUTOS WHERE 1 = 1");
+                    var query = "SELECT * FROM ADD_EC_PRODUTOS WHERE 1 = 1";
 
                     using (IDbCommand command = database.CreateCommand(query, connection))
                     {
@@ -155,7 +155,7 @@ namespace AlneVio.Repository
                 //Abrindo conexão
                 using (IDbConnection connection = database.CreateOpenConnection())
                 {
-                    var query = String.Format($"SELECT * FROM ADD_EC_PRODUTO_PRECO WHERE 1 = 1");
+                    var query = "SELECT * FROM ADD_EC_PRODUTO_PRECO WHERE 1 = 1";
 
                     using (IDbCommand command = database.CreateCommand(query, connection))
                     {
