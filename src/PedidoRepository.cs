@@ -258,7 +258,7 @@ namespace AlneVio.Repository
 
                 }
 
-                foreach (DadosTransacao t in listTransacao)
+                foreach (DadosTransacao dadosTransacao in listTransacao)
                 {
 
                     //Comando SQL que será executado no banco de dados
@@ -279,25 +279,25 @@ namespace AlneVio.Repository
                         using (var cmd = new OracleCommand(cmdSql, conn))
                         {
                             cmd.BindByName = true;
-                            cmd.Parameters.Add("data", Convert.ToString(t.Data));
-                            cmd.Parameters.Add("codFormaPagamento", t.CodFormaPagamento.ToString());
-                            cmd.Parameters.Add("formaPagamento", Convert.ToString(t.FormaPagamento));
-                            cmd.Parameters.Add("parcelas", t.Parcelas.ToString());
-                            cmd.Parameters.Add("gateway", Convert.ToString(t.Gateway));
-                            cmd.Parameters.Add("valorTotal", t.ValorTotal.ToString());
-                            cmd.Parameters.Add("vencimentoBoleto", Convert.ToString(t.VencimentoBoleto));
-                            cmd.Parameters.Add("mensagemRetorno", Convert.ToString(t.MensagemRetorno));
-                            cmd.Parameters.Add("codigoRetorno", Convert.ToString(t.CodigoRetorno));
-                            cmd.Parameters.Add("numAutorizacao", Convert.ToString(t.NumAutorizacao));
-                            cmd.Parameters.Add("numTransacao", Convert.ToString(t.NumTransacao));
-                            cmd.Parameters.Add("ident", Convert.ToString(t.Ident));
-                            cmd.Parameters.Add("adquirente", Convert.ToString(t.Adquirente));
-                            cmd.Parameters.Add("numCompVenda", Convert.ToString(t.NumCompVenda));
-                            cmd.Parameters.Add("dataPagamento", Convert.ToString(t.DataPagamento));
-                            cmd.Parameters.Add("dataAprovacao", Convert.ToString(t.DataAprovacao));
-                            cmd.Parameters.Add("identificadorConta", Convert.ToString(t.IdentificadorConta));
-                            cmd.Parameters.Add("nomeConta", Convert.ToString(t.NomeConta));
-                            cmd.Parameters.Add("codigoPedido", t.CodigoPedido.ToString());
+                            cmd.Parameters.Add("data", Convert.ToString(dadosTransacao.Data));
+                            cmd.Parameters.Add("codFormaPagamento", dadosTransacao.CodFormaPagamento.ToString());
+                            cmd.Parameters.Add("formaPagamento", Convert.ToString(dadosTransacao.FormaPagamento));
+                            cmd.Parameters.Add("parcelas", dadosTransacao.Parcelas.ToString());
+                            cmd.Parameters.Add("gateway", Convert.ToString(dadosTransacao.Gateway));
+                            cmd.Parameters.Add("valorTotal", dadosTransacao.ValorTotal.ToString());
+                            cmd.Parameters.Add("vencimentoBoleto", Convert.ToString(dadosTransacao.VencimentoBoleto));
+                            cmd.Parameters.Add("mensagemRetorno", Convert.ToString(dadosTransacao.MensagemRetorno));
+                            cmd.Parameters.Add("codigoRetorno", Convert.ToString(dadosTransacao.CodigoRetorno));
+                            cmd.Parameters.Add("numAutorizacao", Convert.ToString(dadosTransacao.NumAutorizacao));
+                            cmd.Parameters.Add("numTransacao", Convert.ToString(dadosTransacao.NumTransacao));
+                            cmd.Parameters.Add("ident", Convert.ToString(dadosTransacao.Ident));
+                            cmd.Parameters.Add("adquirente", Convert.ToString(dadosTransacao.Adquirente));
+                            cmd.Parameters.Add("numCompVenda", Convert.ToString(dadosTransacao.NumCompVenda));
+                            cmd.Parameters.Add("dataPagamento", Convert.ToString(dadosTransacao.DataPagamento));
+                            cmd.Parameters.Add("dataAprovacao", Convert.ToString(dadosTransacao.DataAprovacao));
+                            cmd.Parameters.Add("identificadorConta", Convert.ToString(dadosTransacao.IdentificadorConta));
+                            cmd.Parameters.Add("nomeConta", Convert.ToString(dadosTransacao.NomeConta));
+                            cmd.Parameters.Add("codigoPedido", dadosTransacao.CodigoPedido.ToString());
 
                             cmd.ExecuteReader().Dispose();
                         }
@@ -305,7 +305,7 @@ namespace AlneVio.Repository
 
                 }
 
-                foreach (DadosTransporte t in listDadosTransporte)
+                foreach (DadosTransporte dadosTransporte in listDadosTransporte)
                 {
 
                     //Comando SQL que será executado no banco de dados
@@ -322,15 +322,15 @@ namespace AlneVio.Repository
                         using (var cmd = new OracleCommand(cmdSql, conn))
                         {
                             cmd.BindByName = true;
-                            cmd.Parameters.Add("modalidade", Convert.ToString(t.Modalidade));
-                            cmd.Parameters.Add("codigoRastreio", Convert.ToString(t.CodigoRastreio));
-                            cmd.Parameters.Add("valorTransporte", t.ValorTransporte.ToString());
-                            cmd.Parameters.Add("prazoEntrega", t.PrazoEntrega.ToString());
-                            cmd.Parameters.Add("codigoTransportadora", t.CodigoTransportadora.ToString());
-                            cmd.Parameters.Add("tipo", Convert.ToString(t.Tipo));
-                            cmd.Parameters.Add("dataPostagem", Convert.ToString(t.DataPostagem));
-                            cmd.Parameters.Add("dataEntrega", Convert.ToString(t.DataEntrega));
-                            cmd.Parameters.Add("codigoPedido", t.CodigoPedido.ToString());
+                            cmd.Parameters.Add("modalidade", Convert.ToString(dadosTransporte.Modalidade));
+                            cmd.Parameters.Add("codigoRastreio", Convert.ToString(dadosTransporte.CodigoRastreio));
+                            cmd.Parameters.Add("valorTransporte", dadosTransporte.ValorTransporte.ToString());
+                            cmd.Parameters.Add("prazoEntrega", dadosTransporte.PrazoEntrega.ToString());
+                            cmd.Parameters.Add("codigoTransportadora", dadosTransporte.CodigoTransportadora.ToString());
+                            cmd.Parameters.Add("tipo", Convert.ToString(dadosTransporte.Tipo));
+                            cmd.Parameters.Add("dataPostagem", Convert.ToString(dadosTransporte.DataPostagem));
+                            cmd.Parameters.Add("dataEntrega", Convert.ToString(dadosTransporte.DataEntrega));
+                            cmd.Parameters.Add("codigoPedido", dadosTransporte.CodigoPedido.ToString());
 
                             cmd.ExecuteReader().Dispose();
                         }
@@ -367,11 +367,11 @@ namespace AlneVio.Repository
                 //Cria o comando SQL a ser executado utilizando o método CreateCommand(), que tem como parâmetros, a connection previamente aberta
                 //e o comando SQL, e executa o comando SQL.
                 using IDbCommand command = database.CreateCommand(cmdSql, connection);
-                using IDataReader executeReader = command.ExecuteReader();
+                using IDataReader reader = command.ExecuteReader();
 
-                while (executeReader.Read())
+                while (reader.Read())
                 {
-                    if (executeReader[0].ToString().Equals("S"))
+                    if (reader[0].ToString().Equals("S"))
                         result = true;
                 }
 
