@@ -1,5 +1,4 @@
 using AlneVio.Application.Contracts;
-using AlneVio.Application.Core;
 using AlneVio.Application.Models;
 using AlneVio.Repository.Managers;
 using System;

@@ -11,10 +11,8 @@ using AlneVio.Application.Contracts;
 using AlneVio.Application.Models;
 using AlneVio.Repository.Managers;
 using System;
-using Oracle.ManagedDataAccess.Client;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using System.Collections.Concurrent;
 using System.Data;
 
 namespace AlneVio.Repository
